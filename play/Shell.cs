@@ -140,7 +140,13 @@ public static class Shell
                 Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
             }
         }
+        string scene = Engine.sceneName;
         Engine.Step();
+        if (Engine.sceneName != scene)
+        {
+            // The player sees a new scene after its first frame.
+            Engine.Step();
+        }
     }
 
     static void Show(string typeName)
