@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Console.SetOut(log);
         UnityEngine.Random.InitState(7);
+        Engine.Reset();
         Restart("game");
     }
 

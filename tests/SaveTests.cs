@@ -25,3 +25,18 @@ public class SaveTests : GameTest
         Assert.Equal(12, GM.Instance.RubyNum);
     }
 }
+
+public class SaveBinderTests : GameTest
+{
+    [Fact]
+    public void SaveHoldingAnotherTypeIsRefused()
+    {
+        var stream = new MemoryStream();
+        new BinaryFormatter().Serialize(stream, new System.Collections.Generic.List<int> { 1 });
+        PlayerPrefs.SetString("ITEMSAVE", System.Convert.ToBase64String(stream.ToArray()));
+        PlayerPrefs.Save();
+        Restart("game");
+        Assert.Contains("SerializationException: Unexpected type in save data", log.ToString());
+        Assert.False(DataM.Instance.isItem[0]);
+    }
+}
