@@ -50,17 +50,17 @@ public static class Shell
                 Engine.Quit();
                 return false;
             case "wait":
-                Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                Engine.Run(float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) ? seconds : 0f);
                 break;
             case "scene":
-                Engine.LoadScene(rest);
+                Engine.LoadScene(rest ?? "");
                 Engine.Step();
                 break;
             case "show":
-                Show(rest);
+                Show(rest ?? "");
                 break;
             case "type":
-                string[] parts = rest.Split(' ', 2);
+                string[] parts = (rest ?? "").Split(' ', 2);
                 if (Field(parts[0]) is InputField field)
                 {
                     field.text = parts.Length > 1 ? parts[1] : "";
@@ -78,7 +78,7 @@ public static class Shell
         return true;
     }
 
-    static Type GameType(string name) => typeof(GM).Assembly.GetType(name);
+    static Type GameType(string name) => name == "" ? null : typeof(GM).Assembly.GetType(name);
 
     /// <summary>The active scripts of a type, or the first inactive one when none is active.</summary>
     static Component[] Find(string typeName)
