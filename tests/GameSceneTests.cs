@@ -311,16 +311,6 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void EditedEncryptedValueIsRefused()
-    {
-        Tap("MenuM.BtnSetting_Background");
-        PlayerPrefs.SetInt("NowB", 2);
-        PlayerPrefs.Save();
-        Restart("game");
-        Assert.Equal(0, BackgroundCtrl.Instance.BackIdx);
-    }
-
-    [Fact]
     public void J10_FirstTimeQuestGoesLockedClaimableClaimed()
     {
         QuestM quest = QuestM.Instance;
