@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
-        public override string ToString() => name;
-
         /// <summary>Copies a prefab and its components into the scene, then wakes the copy.</summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
