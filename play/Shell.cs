@@ -213,7 +213,9 @@ public static class Shell
             case bool[] flags:
                 return flags.Count(x => x) + " of " + flags.Length + " set";
             case Image[] images when images.Length <= 14:
-                return string.Join(" | ", images.Select(i => Describe(i)));
+                return string.Join(" | ", images.Select(i => Describe(i) + " at " + i.transform.position));
+            case Button[] buttons:
+                return string.Join(" | ", buttons.Select(b => Describe(b)));
             default:
                 return null;
         }
