@@ -153,22 +153,15 @@ public static class Scenes
     static T Make<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
     /// <summary>An object with the given components first, then the script.</summary>
-    static T With<T>(string name, params Type[] components) where T : Component
-    {
-        var go = new GameObject(name);
-        foreach (Type t in components)
-        {
-            Add(go, t);
-        }
-        return go.AddComponent<T>();
-    }
+    static T With<T>(string name, params Type[] components) where T : Component => Add(new GameObject(name), components).AddComponent<T>();
 
     static Component Add(GameObject go, Type t) =>
         (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
 
-    static GameObject Prefab(string name, params Type[] components)
+    static GameObject Prefab(string name, params Type[] components) => Add(GameObject.Prefab(name), components);
+
+    static GameObject Add(GameObject go, Type[] components)
     {
-        GameObject go = GameObject.Prefab(name);
         foreach (Type t in components)
         {
             Add(go, t);

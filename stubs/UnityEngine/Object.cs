@@ -62,7 +62,7 @@ namespace UnityEngine
         {
             if (obj is GameObject go && !go.destroyed)
             {
-                Engine.StopCoroutines(go);
+                Engine.StopCoroutines(co => co.owner.gameObject == (object)go);
                 go.destroyed = true;
                 foreach (Component c in go.components)
                 {
@@ -139,7 +139,7 @@ namespace UnityEngine
             }
             if (!value)
             {
-                Engine.StopCoroutines(this);
+                Engine.StopCoroutines(co => co.owner.gameObject == (object)this);
             }
             else if (!woken)
             {
@@ -265,7 +265,7 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
 
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(co => co.owner == (object)this && co.name == methodName);
 
         public void StopCoroutine(Coroutine routine)
         {
@@ -275,7 +275,7 @@ namespace UnityEngine
             }
         }
 
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
+        public void StopAllCoroutines() => Engine.StopCoroutines(co => co.owner == (object)this);
 
         public static void print(object message) => Debug.Log(message);
     }
