@@ -72,6 +72,7 @@ public class ADM : MonoBehaviour
         if (this.interstitial == null)
         {
             this.interstitial = new InterstitialAd(__tmAdUnitId__);
+            interstitial.OnAdClosed += new System.EventHandler<System.EventArgs>(EventInterAdClose);
         }
 
         AdRequest __tmAdRequest__ =
@@ -79,13 +80,6 @@ public class ADM : MonoBehaviour
             AddTestDevice("TEST_DEVICE_ID").Build();
 
         this.interstitial.LoadAd(__tmAdRequest__);
-
-        // The close handler is attached only if the ad is already loaded right after LoadAd, so it
-        // may not be attached every time.
-        if (interstitial.IsLoaded())
-        {
-            interstitial.OnAdClosed += new System.EventHandler<System.EventArgs>(EventInterAdClose);
-        }
     }
     /// <summary>
     /// Polls each frame until the interstitial reports loaded, re-requesting while it is not, then
@@ -113,6 +107,7 @@ public class ADM : MonoBehaviour
     public void EventInterAdClose(System.Object _sender, System.EventArgs _arg)
     {
         interstitial.Destroy();
+        interstitial = null;
         RequestInterstitial();
     }
 }

@@ -418,12 +418,16 @@ public class GameSceneTests : GameTest
         Tap("ADM.ShowInterstitialAds");
         Wait(0.1f);
         Assert.Single(Shown());
+        Assert.Contains("interstitial INTERSTITIAL_AD_UNIT_ID destroyed", log.ToString());
+        Tap("ADM.ShowInterstitialAds");
+        Wait(0.1f);
+        Assert.Equal(2, Shown().Length);
         for (int i = 0; i < 70; i++)
         {
             Tap("ADM.ShowInterstitialAdsGame");
             Wait(0.1f);
         }
-        Assert.InRange(Shown().Count(), 1 + 4, 1 + 20);
+        Assert.InRange(Shown().Count(), 2 + 4, 2 + 20);
         Tap("ADM.ReleaseInterstitial");
         Assert.Contains("interstitial INTERSTITIAL_AD_UNIT_ID destroyed", log.ToString());
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (an ad service, not rebuilt). No ad is fetched: a
 // loaded ad reports loaded from the next frame on, and Show prints the ad unit, then closes it.
+// A destroyed interstitial is released and loads no more.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -57,12 +58,13 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         long loadedFrame = long.MaxValue;
+        bool destroyed;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
 
-        public void LoadAd(AdRequest request) => loadedFrame = Engine.frame + 1;
+        public void LoadAd(AdRequest request) => loadedFrame = destroyed ? long.MaxValue : Engine.frame + 1;
 
         public bool IsLoaded() => Engine.frame >= loadedFrame;
 
@@ -80,6 +82,7 @@ namespace GoogleMobileAds.Api
         public void Destroy()
         {
             loadedFrame = long.MaxValue;
+            destroyed = true;
             Debug.Log("[Ads] interstitial " + adUnitId + " destroyed");
         }
     }
