@@ -127,6 +127,11 @@ public class QuestM : MonoBehaviour
 
     public void Btn_FirstItemQuest()
     {
+        // A locked (0) or claimed (2) quest pays nothing.
+        if (PlayerPrefs.GetInt("FIQ", 0) != 1)
+        {
+            return;
+        }
         QuestRuby(5);
         PlayerPrefs.SetInt("FIQ", 2);
         PlayerPrefs.Save();
@@ -136,6 +141,11 @@ public class QuestM : MonoBehaviour
 
     public void Btn_FirstDrillQuest()
     {
+        // A locked (0) or claimed (2) quest pays nothing.
+        if (PlayerPrefs.GetInt("FDQ", 0) != 1)
+        {
+            return;
+        }
         QuestRuby(5);
         PlayerPrefs.SetInt("FDQ", 2);
         PlayerPrefs.Save();

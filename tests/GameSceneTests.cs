@@ -315,6 +315,9 @@ public class GameSceneTests : GameTest
     {
         QuestM quest = QuestM.Instance;
         Assert.Equal(Color.gray, quest.FirstItemQuestButton.GetComponent<UnityEngine.UI.Image>().color);
+        Tap("QuestM.Btn_FirstItemQuest", "QuestM.Btn_FirstDrillQuest");
+        Wait(1.3f);
+        Assert.Equal(0, gm.RubyNum);
         DigBox();
         Tap("BoxCtrl.ClickBox");
         Assert.Equal(Color.white, quest.FirstItemQuestButton.GetComponent<UnityEngine.UI.Image>().color);
