@@ -420,22 +420,23 @@ public class GameSceneTests : GameTest
         Wait(0.1f);
         Tap("ADM.ShowInterstitialAds");
         Wait(0.1f);
-        Assert.Single(Shown());
-        Assert.Contains("interstitial INTERSTITIAL_AD_UNIT_ID destroyed", log.ToString());
+        Assert.Equal(1, Interstitials("shown"));
+        Assert.Equal(1, Interstitials("destroyed"));
         Tap("ADM.ShowInterstitialAds");
         Wait(0.1f);
-        Assert.Equal(2, Shown().Length);
+        Assert.Equal(2, Interstitials("shown"));
         for (int i = 0; i < 70; i++)
         {
             Tap("ADM.ShowInterstitialAdsGame");
             Wait(0.1f);
         }
-        Assert.InRange(Shown().Count(), 2 + 4, 2 + 20);
+        Assert.InRange(Interstitials("shown"), 2 + 4, 2 + 20);
+        int closed = Interstitials("destroyed");
         Tap("ADM.ReleaseInterstitial");
-        Assert.Contains("interstitial INTERSTITIAL_AD_UNIT_ID destroyed", log.ToString());
+        Assert.Equal(closed + 1, Interstitials("destroyed"));
     }
 
-    string[] Shown() => log.ToString().Split('\n').Where(l => l.Contains("interstitial INTERSTITIAL_AD_UNIT_ID shown")).ToArray();
+    int Interstitials(string what) => log.ToString().Split('\n').Count(l => l.Contains("interstitial INTERSTITIAL_AD_UNIT_ID " + what));
 
     [Fact]
     public void J16_ClickAndDigSoundsPlayAndMuteOnTheirOwn()
