@@ -30,14 +30,13 @@ public class ADM : MonoBehaviour
     void Start()
     {
         print("애드몹 배너");
-        AdRequest.Builder __tmBuilder__ = new AdRequest.Builder();
-        AdRequest __tmAdRequest__ = __tmBuilder__.AddTestDevice(AdRequest.TestDeviceSimulator).
+        AdRequest request = new AdRequest.Builder().AddTestDevice(AdRequest.TestDeviceSimulator).
              AddTestDevice("TEST_DEVICE_ID").Build();
 
         bannerView = new BannerView("BANNER_AD_UNIT_ID",
                 AdSize.SmartBanner, AdPosition.Bottom);
 
-        bannerView.LoadAd(__tmAdRequest__);
+        bannerView.LoadAd(request);
 
         bannerView.Show();
         RequestInterstitial();	
@@ -68,18 +67,18 @@ public class ADM : MonoBehaviour
     }
     void RequestInterstitial()
     {
-        string __tmAdUnitId__ = "INTERSTITIAL_AD_UNIT_ID";
+        string adUnitId = "INTERSTITIAL_AD_UNIT_ID";
         if (this.interstitial == null)
         {
-            this.interstitial = new InterstitialAd(__tmAdUnitId__);
-            interstitial.OnAdClosed += new System.EventHandler<System.EventArgs>(EventInterAdClose);
+            this.interstitial = new InterstitialAd(adUnitId);
+            interstitial.OnAdClosed += EventInterAdClose;
         }
 
-        AdRequest __tmAdRequest__ =
+        AdRequest request =
             new AdRequest.Builder().AddTestDevice(AdRequest.TestDeviceSimulator).
             AddTestDevice("TEST_DEVICE_ID").Build();
 
-        this.interstitial.LoadAd(__tmAdRequest__);
+        this.interstitial.LoadAd(request);
     }
     /// <summary>
     /// Polls each frame until the interstitial reports loaded, re-requesting while it is not, then
