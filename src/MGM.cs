@@ -153,8 +153,8 @@ public class MGM : MonoBehaviour
     public Text Mini1SubText;
     public GameObject[] HurdleItem;
     int Mini1Idx = 1;
-    WaitForSeconds WSmn = new WaitForSeconds(0.4f);
-    WaitForSeconds WS01 = new WaitForSeconds(0.2f);
+    WaitForSeconds WS04 = new WaitForSeconds(0.4f);
+    WaitForSeconds WS02 = new WaitForSeconds(0.2f);
     public float time = 15f;
 
     private float timeR;
@@ -520,7 +520,7 @@ public class MGM : MonoBehaviour
 
         while (true)
         {
-            yield return WSmn;
+            yield return WS04;
             EnemyDigN++;
             // The enemy gains Power / Range per 0.4 s tick; reaching 1 ends the run as a loss. The
             // loop continues after GameOver only until StopCoroutine takes effect at the next
@@ -781,7 +781,7 @@ public class MGM : MonoBehaviour
     {
         while (true)
         {
-            yield return WS01;
+            yield return WS02;
             EnemyHoleMove();
         }
     }
@@ -1740,10 +1740,10 @@ public class MGM : MonoBehaviour
         WarningC = StartCoroutine(WarningTextC());
     }
 
-    WaitForSeconds WS05 = new WaitForSeconds(0.6f);
+    WaitForSeconds WS06 = new WaitForSeconds(0.6f);
     IEnumerator WarningTextC()
     {
-        yield return WS05;
+        yield return WS06;
         warningImage.gameObject.SetActive(false);
     }
 
