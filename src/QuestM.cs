@@ -306,7 +306,7 @@ public class QuestM : MonoBehaviour
     /// </summary>
     void QuestRuby(int n)
     {
-        ruby = Instantiate(RubyObj as GameObject, new Vector3(0f, 0f, 0f), Quaternion.identity);
+        ruby = Instantiate(RubyObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
         ruby.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
         StartCoroutine(rubyC(n));
     }
