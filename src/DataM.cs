@@ -666,7 +666,7 @@ public class DataM : MonoBehaviour
         // reset just saved.
         Get_ItemRoyalSave();
         ItemRoyalColor();
-        HasHasItemRoyalInit();
+        HasItemRoyalInit();
 
         RubyNumSave = PlayerPrefs.GetInt("RNS", 0);
         DrillTypeMaxSave = PlayerPrefs.GetInt("DTMS", 0);
@@ -890,7 +890,7 @@ public class DataM : MonoBehaviour
 
         Set_ItemRoyalSave();
         ItemRoyalColor();
-        HasHasItemRoyalInit();
+        HasItemRoyalInit();
     }
 
     public void GetItemRoyalRange(int n)
@@ -901,7 +901,7 @@ public class DataM : MonoBehaviour
         ItemRoyalColor();
     }
 
-    public void HasHasItemRoyalInit()
+    public void HasItemRoyalInit()
     {
         // The count is reset before counting, so calling this again is always consistent with
         // isItemRoyal.
@@ -1019,11 +1019,11 @@ public class DataM : MonoBehaviour
         bool[] prevArray = new bool[IRS.isItemRoyalSave.Length];
         // Both arrays are sized from the flag array's length, so a save needs ItemRoyalRange at
         // least that long.
-        int[] prevArray2 = new int[IRS.isItemRoyalSave.Length];
+        int[] prevRangeArray = new int[IRS.isItemRoyalSave.Length];
         for (int i = 0; i < IRS.isItemRoyalSave.Length; i++)
         {
             prevArray[i] = IRS.isItemRoyalSave[i];
-            prevArray2[i] = IRS.ItemRoyalRange[i];
+            prevRangeArray[i] = IRS.ItemRoyalRange[i];
         }
 
         // IRS.isItemRoyalSave 배열의 크기를 ItemRoyalNum으로 재설정
@@ -1040,7 +1040,7 @@ public class DataM : MonoBehaviour
             {
                 isItemRoyal[i] = prevArray[i];
                 // A restored slot keeps its saved range.
-                ItemRoyalRange[i] = prevArray2[i];
+                ItemRoyalRange[i] = prevRangeArray[i];
             }
             else // 이전 배열에 없는 값은 false 또는 10으로 초기화
             {
