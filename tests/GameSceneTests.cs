@@ -16,7 +16,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J1_LogoShowsKoreanThenTheGameSceneAfterOneSecond()
+    public void LogoShowsKoreanThenTheGameSceneAfterOneSecond()
     {
         Restart("LOGO");
         LOGO logo = Find<LOGO>();
@@ -28,7 +28,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J2_DigGoesToTheDrillsLimitThenWarnsAndReplayStartsAgain()
+    public void DigGoesToTheDrillsLimitThenWarnsAndReplayStartsAgain()
     {
         for (int i = 0; i < 10; i++)
         {
@@ -70,7 +70,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J3_FirstBoxCostsAKeyAndGivesItemZeroAndTheFirstItemQuest()
+    public void FirstBoxCostsAKeyAndGivesItemZeroAndTheFirstItemQuest()
     {
         DigBox();
         Tap("BoxCtrl.ClickBox");
@@ -136,7 +136,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J4_RareBoxNeedsARareKeyThenGivesTheDrillsRareItem()
+    public void RareBoxNeedsARareKeyThenGivesTheDrillsRareItem()
     {
         data.DrillTypeMax_Save(18);
         Restart("game");
@@ -173,7 +173,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J5_HundredKeysBecomeARareKeyThatFliesIn()
+    public void HundredKeysBecomeARareKeyThatFliesIn()
     {
         Tap("GM.BtnChangeRoyalKey");
         Assert.Equal("열쇠가 부족합니다.", gm.warningText.text);
@@ -187,7 +187,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J6_DrillUpgradeByRubiesAndByTheNeededItem()
+    public void DrillUpgradeByRubiesAndByTheNeededItem()
     {
         Tap("GM.BtnDrillUpRuby");
         Assert.Equal("루비가 부족합니다.", gm.warningText.text);
@@ -219,7 +219,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J7_MenuPanelsAndItemDetails()
+    public void MenuPanelsAndItemDetails()
     {
         MenuM menu = MenuM.Instance;
         Tap("MenuM.MenuBtn");
@@ -256,7 +256,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J8_SettingsAreSavedAndOpenInThePlayersLanguage()
+    public void SettingsAreSavedAndOpenInThePlayersLanguage()
     {
         Tap("MenuM.MenuBtn", "MenuM.btnSetting", "MenuM.BtnSetting_Sound");
         Assert.Equal("OFF", MenuM.Instance.SettingSoundText.text);
@@ -284,7 +284,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J9_CouponGivesHundredRubiesOnceAndTheFieldEmpties()
+    public void CouponGivesHundredRubiesOnceAndTheFieldEmpties()
     {
         Tap("MenuM.BtnSetting_Coupon", "type MenuM.CouponInputField drilldrill", "MenuM.btnCouponOk");
         Assert.Equal("", MenuM.Instance.CouponInputField.text);
@@ -311,7 +311,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J10_FirstTimeQuestGoesLockedClaimableClaimed()
+    public void FirstTimeQuestGoesLockedClaimableClaimed()
     {
         QuestM quest = QuestM.Instance;
         Assert.Equal(Color.gray, quest.FirstItemQuestButton.GetComponent<UnityEngine.UI.Image>().color);
@@ -359,7 +359,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J11_EventsPayOnceAndStayClaimedAfterARestart()
+    public void EventsPayOnceAndStayClaimedAfterARestart()
     {
         Tap("EventM.EventOpen", "EventM.Event1", "EventM.Event1", "EventM.Event8");
         Assert.Equal(50, gm.RubyNum);
@@ -374,7 +374,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J12_FreeRubyThenA700SecondWaitThatSurvivesARestart()
+    public void FreeRubyThenA700SecondWaitThatSurvivesARestart()
     {
         CheckM check = Find<CheckM>();
         Tap("CheckM.CheckOpen", "CheckM.CheckOpen");
@@ -392,7 +392,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J13_LanguageSwitchesEveryLabelAndIsSaved()
+    public void LanguageSwitchesEveryLabelAndIsSaved()
     {
         gm.RubyUpdata(10);
         Tap("GM.BtnDrillUpRuby", "LanguageM.Translation");
@@ -414,7 +414,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J14_BannerAtStartAndFullScreenAds()
+    public void BannerAtStartAndFullScreenAds()
     {
         Assert.Contains("[Ads] banner BANNER_AD_UNIT_ID shown", log.ToString());
         Wait(0.1f);
@@ -439,7 +439,7 @@ public class GameSceneTests : GameTest
     int Interstitials(string what) => log.ToString().Split('\n').Count(l => l.Contains("interstitial INTERSTITIAL_AD_UNIT_ID " + what));
 
     [Fact]
-    public void J16_ClickAndDigSoundsPlayAndMuteOnTheirOwn()
+    public void ClickAndDigSoundsPlayAndMuteOnTheirOwn()
     {
         AudioSource click = Find<SoundClick>().GetComponent<AudioSource>();
         AudioSource dig = Find<SoundDig>().GetComponent<AudioSource>();
@@ -453,7 +453,7 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void J17_MiniSceneOpensWithTheSameSaveAndReturns()
+    public void MiniSceneOpensWithTheSameSaveAndReturns()
     {
         gm.RubyUpdata(33);
         Tap("GM.BtnMiniGame");

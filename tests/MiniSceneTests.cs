@@ -25,7 +25,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J18_RaceWinPaysFiveRubiesAndOpensTheNextFloor()
+    public void RaceWinPaysFiveRubiesAndOpensTheNextFloor()
     {
         OpenMini(38, 0);
         Tap("MGM.Btn_MainGameStart");
@@ -90,7 +90,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J19_AvoidGameScoresPassingHurdlesAndEndsOnAHit()
+    public void AvoidGameScoresPassingHurdlesAndEndsOnAHit()
     {
         OpenMini(5, 0);
         Tap("MGM.Btn_Mini1Start");
@@ -145,7 +145,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J20_TapGamePaysTapsOverHundredAfterThirtySeconds()
+    public void TapGamePaysTapsOverHundredAfterThirtySeconds()
     {
         OpenMini(5, 1);
         Tap("MGM.Btn_Mini2Start");
@@ -167,7 +167,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J21_FindGameGoesOnAfterARightPickAndPaysAfterAWrongOne()
+    public void FindGameGoesOnAfterARightPickAndPaysAfterAWrongOne()
     {
         OpenMini(5, 1);
         Tap("MGM.Btn_Mini3Start");
@@ -193,7 +193,7 @@ public class MiniSceneTests : GameTest
     static int RightSlot() => (int)Math.Round(mgm.HeadImage[1].transform.position.x / 1.6f) + 1;
 
     [Fact]
-    public void J22_OnlyUnlockedDrillsCanBeChosenAndTheChoiceIsUsed()
+    public void OnlyUnlockedDrillsCanBeChosenAndTheChoiceIsUsed()
     {
         OpenMini(3, 1);
         Tap("MGM.BtnDrillScroll", "MGM.BtnDrillScrollImage 4", "MGM.BtnHiddenDrillScrollImage 0");
@@ -214,7 +214,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J23_PowerUpNeedsTheEightItemsAndTenRubies()
+    public void PowerUpNeedsTheEightItemsAndTenRubies()
     {
         OpenMini(5, 9);
         Tap("MGM.BtnUp");
@@ -236,7 +236,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J24_WaitsSurviveARestartAndLabelsFollowTheSavedLanguage()
+    public void WaitsSurviveARestartAndLabelsFollowTheSavedLanguage()
     {
         OpenMini(5, 0);
         Assert.Equal("미니 게임", Find<LanguageMini>().MainMiniGameTitle.text);
@@ -272,7 +272,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J25_BasicsCubesMoveByTheOffsetAndBackForEver()
+    public void BasicsCubesMoveByTheOffsetAndBackForEver()
     {
         Restart("Basics");
         Basics basics = Find<Basics>();
@@ -288,7 +288,7 @@ public class MiniSceneTests : GameTest
     }
 
     [Fact]
-    public void J26_SequenceRisesTurnsFlattensAndSlidesFourTimesBackAndForth()
+    public void SequenceRisesTurnsFlattensAndSlidesFourTimesBackAndForth()
     {
         Restart("Sequences");
         Transform target = Find<Sequences>().target;

@@ -6,7 +6,7 @@ using Xunit;
 public class SaveTests : GameTest
 {
     [Fact]
-    public void J15_ItemsRareItemsDrillsAndRubiesSurviveARestart()
+    public void ItemsRareItemsDrillsAndRubiesSurviveARestart()
     {
         DataM.Instance.GetItem(3);
         DataM.Instance.GetItemRoyal(2);
